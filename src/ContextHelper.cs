@@ -84,7 +84,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
         {
             lock (_syncRoot)
             {
-                return string.Empty;
+                return _root != null ? _root._context.ToString() : string.Empty;
             }
         }
 

@@ -3,7 +3,6 @@ using System.Linq;
 
 using JaldeMex.CustomerSoftware.IdqsFoundations.Internationalization;
 
-using JaldeMex.Diagnostics;
 
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
 {

@@ -1,6 +1,6 @@
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Extensions
 {
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;

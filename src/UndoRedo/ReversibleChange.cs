@@ -4,7 +4,7 @@ using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log;
 using JaldeMex.CustomerSoftware.IdqsFoundations.Change;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
 {

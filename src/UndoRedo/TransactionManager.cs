@@ -2,7 +2,7 @@ using System;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log;
 using JaldeMex.CustomerSoftware.IdqsFoundations.Action;
 using JaldeMex.CustomerSoftware.IdqsFoundations.Undo;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
 {

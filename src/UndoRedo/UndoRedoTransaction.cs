@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using JaldeMex.CustomerSoftware.IdqsFoundations.Undo;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
 {
