@@ -32,6 +32,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
         /// resets it before starting its own wait.
         /// </summary>
         private readonly ManualResetEvent _actionEvent = new ManualResetEvent(false);
+        /// <summary>
+        /// Counts the delayed requests, so that a waiting commit task that missed the signal of a
+        /// newer request still sees it.
+        /// </summary>
+        private int _requestCount;
         private readonly object _syncRoot = new object();
 
         /// <summary>
@@ -415,10 +420,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
         {
             //Resets the timer acccording to latest change
             this._actionEvent.Set();
-            // The Set wakes the previous waiter so that it gives up; the Reset arms the event for
-            // the new waiter, giving debounce behaviour: commit happens only after the delay
-            // passes with no new request.
+            // The Set may wake the previous waiter so that it gives up, but a Reset right after it
+            // can hide it from that waiter (as under Mono), so the request count tells it too; the
+            // Reset arms the event for the new waiter, giving debounce behaviour: commit happens
+            // only after the delay passes with no new request.
             this._actionEvent.Reset();
+            int request = ++this._requestCount;
             Task task = new Task(() =>
             {
                 // True means a newer request or a flush signalled during the wait, so this task
@@ -427,6 +434,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
                 {
                     //Change was reset by another operation
                     this._actionEvent.Reset();
+                    return;
+                }
+                if (request != this._requestCount)
+                {
                     return;
                 }
                 //No changes occurred since last time, so we commit the pending operations
