@@ -16,14 +16,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Tests
     /// </summary>
     public class Host : ServiceLocatorImplBase
     {
-        public UndoManager UndoManager = new UndoManager();
-        public TransactionManager TransactionManager;
-
         public Host()
         {
+            UndoManager = new UndoManager();
             ServiceLocator.SetLocatorProvider(() => this);
             TransactionManager = new TransactionManager();
         }
+
+        public UndoManager UndoManager { get; private set; }
+
+        public TransactionManager TransactionManager { get; private set; }
 
         protected override object DoGetInstance(Type serviceType, string key)
         {
