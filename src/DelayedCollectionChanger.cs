@@ -436,12 +436,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
                     this._actionEvent.Reset();
                     return;
                 }
-                if (request != this._requestCount)
+                // Checked under the lock that the requests take, so that a request made after the
+                // wait ended is not applied before its own wait.
+                lock (this._syncRoot)
                 {
-                    return;
+                    if (request != this._requestCount)
+                    {
+                        return;
+                    }
+                    //No changes occurred since last time, so we commit the pending operations
+                    this.ProcessWaitingModifications();
                 }
-                //No changes occurred since last time, so we commit the pending operations
-                this.ProcessWaitingModifications();
                 this.RaiseReferencedCollectionUpdated();
             }, TaskCreationOptions.LongRunning);
             // LongRunning gives the blocking wait its own thread instead of taking a pool worker.
