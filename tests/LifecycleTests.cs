@@ -31,6 +31,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Tests
             Assert.False(LifecycleObserver.IsStoppping);
 
             Assert.Equal(new[] { "a started", "a stopping", "a stopped" }, _calls);
+            GC.KeepAlive(subscriber);
         }
 
         [Fact]
