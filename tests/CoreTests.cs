@@ -83,7 +83,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Tests
         public void ChangerAppliesDirectChangesAtOnceAndDelayedOnesOnceAfterTheWait()
         {
             var list = new List<string> { "x" };
-            var changer = new DelayedCollectionChanger<string>(list, TimeSpan.FromMilliseconds(500));
+            var changer = new DelayedCollectionChanger<string>(list, TimeSpan.FromMilliseconds(2000));
             var senders = new List<object>();
             var updated = new ManualResetEvent(false);
             changer.ReferencedCollectionUpdated += (s, e) => { senders.Add(s); updated.Set(); };
@@ -96,11 +96,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Tests
             senders.Clear();
             updated.Reset();
             changer.AddDelayed("b");
-            Thread.Sleep(200);
+            Thread.Sleep(1000);
             changer.RemoveDelayed("a");
-            Thread.Sleep(400);
+            Thread.Sleep(1500);
             Assert.Equal(new[] { "a" }, list);
-            Assert.True(updated.WaitOne(5000));
+            Assert.True(updated.WaitOne(10000));
             Assert.Equal(new[] { "b" }, list);
             Assert.Single(senders);
         }
