@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Threading;
 using Xunit;
 
@@ -83,10 +84,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Tests
         public void ChangerAppliesDirectChangesAtOnceAndDelayedOnesOnceAfterTheWait()
         {
             var list = new List<string> { "x" };
-            var changer = new DelayedCollectionChanger<string>(list, TimeSpan.FromMilliseconds(2000));
+            var changer = new DelayedCollectionChanger<string>(list, TimeSpan.FromMilliseconds(3000));
             var senders = new List<object>();
             var updated = new ManualResetEvent(false);
-            changer.ReferencedCollectionUpdated += (s, e) => { senders.Add(s); updated.Set(); };
+            var sinceLastRequest = new Stopwatch();
+            long updatedAfter = -1;
+            changer.ReferencedCollectionUpdated += (s, e) => { senders.Add(s); updatedAfter = sinceLastRequest.ElapsedMilliseconds; updated.Set(); };
 
             changer.Add("a");
             changer.Remove("x");
@@ -96,11 +99,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Tests
             senders.Clear();
             updated.Reset();
             changer.AddDelayed("b");
-            Thread.Sleep(1000);
+            Thread.Sleep(500);
+            sinceLastRequest.Start();
             changer.RemoveDelayed("a");
-            Thread.Sleep(1500);
-            Assert.Equal(new[] { "a" }, list);
-            Assert.True(updated.WaitOne(10000));
+            Assert.True(updated.WaitOne(15000));
+            Assert.True(updatedAfter >= 2900, string.Format("applied {0} ms after the last request", updatedAfter));
             Assert.Equal(new[] { "b" }, list);
             Assert.Single(senders);
         }
