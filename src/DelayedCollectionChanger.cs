@@ -406,8 +406,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
                     return true;
                 }
                 // A remove is queued only for an item already in the collection, unless the item
-                // already has a pending count.
-                if (this.ReferenceCollection.Contains(item))
+                // already has a pending count; with the collection collected, nothing is queued.
+                ICollection<TI> referenceCollection = this.ReferenceCollection;
+                if (referenceCollection != null && referenceCollection.Contains(item))
                 {
                     this._pipedModifications[item] = -1;
                     return true;

@@ -139,6 +139,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Tests
         }
 
         [Fact]
+        public void RemoveDelayedIsIgnoredOnceTheCollectionIsCollected()
+        {
+            DelayedCollectionChanger<string> changer = null;
+            // Made on a thread that ends, so no stack still holds the list.
+            var thread = new Thread(() => changer = new DelayedCollectionChanger<string>(new List<string> { "x" }, TimeSpan.FromMinutes(1)));
+            thread.Start();
+            thread.Join();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.Null(changer.ReferenceCollection);
+
+            changer.RemoveDelayed("x");
+            Assert.Empty(changer.PendingRemove());
+        }
+
+        [Fact]
         public void DynamiqueEnumEqualsIsLooseAndIsSameIsStrict()
         {
             var run = new DynamiqueEnumType { Value = 1, Name = "Run" };
