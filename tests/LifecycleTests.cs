@@ -52,5 +52,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Tests
             Assert.Equal(new[] { "twice started" }, _calls);
             GC.KeepAlive(new[] { failing, twice });
         }
+
+        [Fact]
+        public void SubscriberRemovingItselfWhileToldLetsTheOthersBeTold()
+        {
+            LifecycleObserver.Clean();
+            DelegatesLifecycleSubscriber leaving = null;
+            leaving = new DelegatesLifecycleSubscriber(null, () => LifecycleObserver.RemoveSubscriver(leaving), null);
+            var staying = Subscriber("staying");
+            LifecycleObserver.AddSubscriver(leaving);
+            LifecycleObserver.AddSubscriver(staying);
+
+            LifecycleObserver.InformStopping();
+
+            Assert.Equal(new[] { "staying stopping" }, _calls);
+            GC.KeepAlive(new[] { leaving, staying });
+        }
     }
 }

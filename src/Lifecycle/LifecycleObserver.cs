@@ -81,9 +81,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Lifecycle
             IsStoppping = false;
             IsStoppped = false;
 
-            // The list is enumerated without the lock, so an Add or Remove from another thread or
-            // from a subscriber during this loop can make the enumeration throw.
-            foreach (var subscriver in _subscrivers.Where(s => s.IsAlive).Select(s => s.Instance))
+            // A copy taken under the lock is enumerated, so an Add or Remove from another thread or
+            // from a subscriber during this loop does not disturb it.
+            ILifecycleSubscriber[] subscrivers;
+            lock (_syncRoot)
+            {
+                subscrivers = _subscrivers.Where(s => s.IsAlive).Select(s => s.Instance).ToArray();
+            }
+            foreach (var subscriver in subscrivers)
             {
                 try
                 {
@@ -106,7 +111,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Lifecycle
             IsStoppping = true;
             IsStoppped = false;
 
-            foreach (var subscriver in _subscrivers.Where(s => s.IsAlive).Select(s => s.Instance))
+            ILifecycleSubscriber[] subscrivers;
+            lock (_syncRoot)
+            {
+                subscrivers = _subscrivers.Where(s => s.IsAlive).Select(s => s.Instance).ToArray();
+            }
+            foreach (var subscriver in subscrivers)
             {
                 try
                 {
@@ -126,7 +136,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Lifecycle
             IsStoppping = false;
             IsStoppped = true;
 
-            foreach (var subscriver in _subscrivers.Where(s => s.IsAlive).Select(s => s.Instance))
+            ILifecycleSubscriber[] subscrivers;
+            lock (_syncRoot)
+            {
+                subscrivers = _subscrivers.Where(s => s.IsAlive).Select(s => s.Instance).ToArray();
+            }
+            foreach (var subscriver in subscrivers)
             {
                 try
                 {
