@@ -84,6 +84,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Tests
         }
 
         [Fact]
+        public void ANewManagerAfterADisposedOneGivesItsLoggers()
+        {
+            new Manager().Dispose();
+            new Manager();
+
+            Assert.Equal("Fresh", LoggerManager.Get("Fresh").Name);
+        }
+
+        [Fact]
         public void BuildDumpsArgumentsAndNeverThrows()
         {
             Assert.Equal("-", LogMessageBuilder.Build(""));

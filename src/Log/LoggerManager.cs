@@ -20,7 +20,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log
         /// type's full name shares its entry.
         /// </summary>
         private Dictionary<string, ILogger> _cacheCategory = new Dictionary<string, ILogger>();
-        private static Object _locker = new Object();
+        private Object _locker = new Object();
 
         #endregion
 
@@ -81,10 +81,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log
         {
             ILogger logger;
 
-            // Lock-free read first, then a second check under the lock so two threads do not both
-            // call Found and Add for the same key.
-            if (_cacheCategory != null && _cacheCategory.ContainsKey(category))
-                return _cacheCategory[category];
+            // A read first, then a second check, both under the lock that Add takes, so two threads
+            // do not both call Found and Add for the same key.
+            lock (_locker)
+            {
+                if (_cacheCategory != null && _cacheCategory.ContainsKey(category))
+                    return _cacheCategory[category];
+            }
 
             logger = _nullLoggerInstance;
 
@@ -111,8 +114,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log
 
             var classCompleteType = classType.FullName;
 
-            if (_cacheCategory != null && _cacheCategory.ContainsKey(classCompleteType))
-                return _cacheCategory[classCompleteType];
+            lock (_locker)
+            {
+                if (_cacheCategory != null && _cacheCategory.ContainsKey(classCompleteType))
+                    return _cacheCategory[classCompleteType];
+            }
 
             var lstCategory = new List<string>();
             // A class without the attribute logs under its own full name. Duplicate category names
