@@ -112,10 +112,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Tests
             tracer.Trace("hidden");
             tracer.EnableTracer();
             tracer.Trace("shown");
+            tracer.Switch.Level = SourceLevels.All;
+            tracer.Trace("all");
             tracer.Flush();
 
             Assert.DoesNotContain("hidden", text.ToString());
             Assert.Contains("shown", text.ToString());
+            Assert.Contains("all", text.ToString());
         }
     }
 }

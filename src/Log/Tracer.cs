@@ -20,7 +20,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log
         public virtual bool TraceEnabled
         {
             // A missing switch counts as tracing off.
-            get { return this.Switch != null && this.Switch.Level >= SourceLevels.Verbose; }
+            get { return this.Switch != null && this.Switch.ShouldTrace(TraceEventType.Verbose); }
         }
             
         /// <summary>
