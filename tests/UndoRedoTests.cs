@@ -36,9 +36,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Tests
 
             var main = manager.CreateTransaction("main");
             main.AddChange(c => log.Add("undo a"), c => log.Add("redo a"));
-            var nested = manager.CreateTransaction("nested");
-            nested.AddChange(c => log.Add("undo b"), c => log.Add("redo b"));
-            nested.Commit();
+            using (var nested = manager.CreateTransaction("nested"))
+            {
+                nested.AddChange(c => log.Add("undo b"), c => log.Add("redo b"));
+                nested.Commit();
+            }
             var aborted = manager.CreateTransaction("aborted");
             aborted.AddChange(c => log.Add("undo c"), c => log.Add("redo c"));
             aborted.Abort();

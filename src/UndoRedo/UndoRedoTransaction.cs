@@ -19,6 +19,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
         private readonly UndoRedoTransaction _parent;
         private string _libelle;
         private bool _isAborted;
+        private bool _isCommitted;
         #endregion Fields 
 
         #region Constructors (2) 
@@ -90,8 +91,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
 
         public void Commit()
         {
-            if (!_isAborted)
+            // A second commit, such as the using block's after an explicit one, does nothing.
+            if (!_isAborted && !_isCommitted)
             {
+                _isCommitted = true;
                 // A nested commit only copies its changes into the parent. Nothing reaches the
                 // undo stack until the root commits.
                 if (_parent == null)
