@@ -101,7 +101,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
                 {
                     // Consumes the byte after the escape, so an escape pair yields one character.
                     i++;
-                    if (i < bytes.Length && bytes[i] <= 127)
+                    if (i < index + count && bytes[i] <= 127)
                         charCount += 1 ; //the extension escape plus the following character 
 
                 }
@@ -141,7 +141,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
                     // and not as a separate character.
                     i++;
                     char charVal;
-                    if (i < bytes.Length && bytes[i] <= 127)
+                    if (i < byteIndex + byteCount && bytes[i] <= 127)
                     {
                         // Escape pairs are keyed as 27 * 255 + b, the same formula used to build
                         // _byteToChar. For example, escape then 54 gives key 6885 + 54 = 6939.
