@@ -116,7 +116,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
         /// <returns>A hash code for the specified object.</returns>
         public Int32 GetHashCode(string obj)
         {
-            if (obj == null)
+            // Null, empty and whitespace-only strings are equal, so they share the hash that sets
+            // give null.
+            if (string.IsNullOrWhiteSpace(obj))
                 return 0;
 
             int result = 17;
