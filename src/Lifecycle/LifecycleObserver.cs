@@ -71,6 +71,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Lifecycle
             _subscrivers.Clear();
         }
 
+        /// <summary>
+        /// A copy taken under the lock, so an Add or Remove from another thread or from a
+        /// subscriber while the copy is enumerated does not disturb it.
+        /// </summary>
+        private static ILifecycleSubscriber[] AliveSubscrivers()
+        {
+            lock (_syncRoot)
+            {
+                return _subscrivers.Where(s => s.IsAlive).Select(s => s.Instance).ToArray();
+            }
+        }
+
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1031::DoNotCatchGeneralExceptionTypes",
          Justification = "LifecycleObserver is not responsible of observer exception")]
         public static void InformStarted()
@@ -81,14 +93,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Lifecycle
             IsStoppping = false;
             IsStoppped = false;
 
-            // A copy taken under the lock is enumerated, so an Add or Remove from another thread or
-            // from a subscriber during this loop does not disturb it.
-            ILifecycleSubscriber[] subscrivers;
-            lock (_syncRoot)
-            {
-                subscrivers = _subscrivers.Where(s => s.IsAlive).Select(s => s.Instance).ToArray();
-            }
-            foreach (var subscriver in subscrivers)
+            foreach (var subscriver in AliveSubscrivers())
             {
                 try
                 {
@@ -111,12 +116,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Lifecycle
             IsStoppping = true;
             IsStoppped = false;
 
-            ILifecycleSubscriber[] subscrivers;
-            lock (_syncRoot)
-            {
-                subscrivers = _subscrivers.Where(s => s.IsAlive).Select(s => s.Instance).ToArray();
-            }
-            foreach (var subscriver in subscrivers)
+            foreach (var subscriver in AliveSubscrivers())
             {
                 try
                 {
@@ -136,12 +136,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Lifecycle
             IsStoppping = false;
             IsStoppped = true;
 
-            ILifecycleSubscriber[] subscrivers;
-            lock (_syncRoot)
-            {
-                subscrivers = _subscrivers.Where(s => s.IsAlive).Select(s => s.Instance).ToArray();
-            }
-            foreach (var subscriver in subscrivers)
+            foreach (var subscriver in AliveSubscrivers())
             {
                 try
                 {
