@@ -6,8 +6,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log
 {
     
     /// <summary>
-    /// TraceSource that writes everything at Verbose and only when its switch is at Verbose or
-    /// higher.
+    /// TraceSource that writes everything at Verbose and only when its switch lets Verbose through,
+    /// that is at Verbose or All.
     /// </summary>
     public class Tracer : TraceSource
     {
